@@ -50,7 +50,7 @@ namespace grdDemo.frm
 			
 			// Column and row indexes 2 to 5 hold the years and regions, so each gets an expand
 			// marker.
-			for (int i=2;i<grid.Cols.Count;i++)
+			for (int i=2;i<6;i++)
 			{
 				grid.Cols[i].Outline.HasChild=true;
 				grid.Rows[i].Outline.HasChild=true;
@@ -179,13 +179,15 @@ namespace grdDemo.frm
 				{
 					if (grid.Cols[e.Column].OutlineMode) 
 					{
-						// Expanding a region row inserts four country rows below it; e.Row-2 picks
-						// that region's country list, so only rows 2 to 5 map to a region.
+						// Expanding a region row inserts four country rows below it; the region's
+						// place among the region rows, counted back to row 1, picks its country list.
+						int k=0;
+						for (GridRow r=grid.Rows[e.Row].Outline.PrevRow;r.Row>1;r=r.Outline.PrevRow) k++;
 						grid.Rows[e.Row].Outline.AddChilds(4);
 						for (int j=2;j<6;j++)
 							for (int i=0;i<4;i++)
 							{
-								grid[1, i+e.Row+1].Value=Kontinent[e.Row-2, i];
+								grid[1, i+e.Row+1].Value=Kontinent[k, i];
 								grid[j, i+e.Row+1].Value=rand.Next(10000);
 							}
 					}
