@@ -385,7 +385,7 @@ namespace grdDemo.frm
 
 		private void grdFile_CellDoubleClick(object sender, CellClickEventArgs e)
 		{
-			GridRow row=null;
+			GridRow row=grdFile.Rows[e.Row];
 			if (row!=null)
 				if (row.Tag.GetType()==typeof(DirectoryInfo)) 
 				{
