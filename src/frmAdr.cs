@@ -697,7 +697,7 @@ namespace grdDemo.frm
         private void mnuCopy_Click(object sender, System.EventArgs e)
         { // mnuCopy_Click
             if(vCurrAdr != null)
-                Clipboard.SetDataObject(vCurrAdr.Clone());
+                Clipboard.SetDataObject(new DataObject(vCurrAdr.Clone()));
         } // mnuCopy_Click
         private void mnuPaste_Click(object sender, System.EventArgs e)
         { // mnuPaste_Click
