@@ -124,7 +124,7 @@ namespace grdDemo.frm
 			btn.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			btn.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			// Image.FromFile throws if ppsGrid.bmp is missing from the startup folder.
-			btn.Image = System.Drawing.Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\ppsGrid.bmp");
+			btn.Image = System.Drawing.Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "ppsGrid.bmp"));
 			btn.BackColor = System.Drawing.SystemColors.Control;
 			btn.Dock = System.Windows.Forms.DockStyle.None;
 			btn.Text="...";
