@@ -303,7 +303,7 @@ namespace grdDemo.frm
 			// 
 			// labMines
 			// 
-			this.labMines.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.labMines.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.labMines.Location = new System.Drawing.Point(75, 4);
 			this.labMines.Name = "labMines";
 			this.labMines.Size = new System.Drawing.Size(65, 20);
@@ -313,7 +313,7 @@ namespace grdDemo.frm
 			// 
 			// labTime
 			// 
-			this.labTime.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.labTime.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.labTime.Location = new System.Drawing.Point(195, 4);
 			this.labTime.Name = "labTime";
 			this.labTime.Size = new System.Drawing.Size(81, 20);
@@ -325,7 +325,7 @@ namespace grdDemo.frm
 			// 
 			this.label1.Location = new System.Drawing.Point(42, 9);
 			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(33, 13);
+			this.label1.Size = new System.Drawing.Size(33, 16);
 			this.label1.TabIndex = 3;
 			this.label1.Text = "Minen";
 			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -334,14 +334,14 @@ namespace grdDemo.frm
 			// 
 			this.label2.Location = new System.Drawing.Point(170, 9);
 			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(26, 13);
+			this.label2.Size = new System.Drawing.Size(26, 16);
 			this.label2.TabIndex = 3;
 			this.label2.Text = "Zeit";
 			this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			// 
 			// frmSweeper
 			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(6, 15);
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(396, 545);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
 																		  this.labMines,
