@@ -280,7 +280,7 @@ namespace grdDemo.frm{
 																							this.colPrevRow,
 																							this.colNextRow,
 																							this.colPath} );
-			this.grid.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.grid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.grid.FixedColType = ppsGrid.eFixedColType.Top;
 			this.grid.FixedRowType = ppsGrid.eFixedRowType.Left;
 			this.grid.Location = new System.Drawing.Point( 4, 4 );
@@ -328,7 +328,7 @@ namespace grdDemo.frm{
 			// frmOutlineRow
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size( 5, 14 );
-			this.ClientSize = new System.Drawing.Size( 744, 549 );
+			this.ClientSize = new System.Drawing.Size( 744, 573 );
 			this.Controls.AddRange( new System.Windows.Forms.Control[] {
 																																 this.grid,
 																																 this.txtHitTest,
