@@ -683,7 +683,7 @@ namespace grdDemo.frm
                 mnuDelete.Enabled = (!bIsEmpty);
             
             mnuPaste.Enabled = 
-                Clipboard.GetDataObject().GetDataPresent(typeof(clsAdr));
+                Clipboard.GetDataObject()?.GetDataPresent(typeof(clsAdr)) == true;
 
         } // mnuList_Popup
         // ---------------------------------------------
@@ -701,7 +701,7 @@ namespace grdDemo.frm
         } // mnuCopy_Click
         private void mnuPaste_Click(object sender, System.EventArgs e)
         { // mnuPaste_Click
-            if(Clipboard.GetDataObject().GetDataPresent(typeof(clsAdr))) {
+            if(Clipboard.GetDataObject()?.GetDataPresent(typeof(clsAdr)) == true) {
                 ICloneable  CloneObj;
                 clsAdr      tmpAdr;
                 // The pasted contact is inserted at the placeholder's index, just before
