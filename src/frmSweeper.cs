@@ -107,7 +107,8 @@ namespace grdDemo.frm
 		}
 		public void onMouseUp(object sender, MouseEventArgs e)
 		{
-			btnSmilie.Image=imgList.Images[bm_good];
+			// A lost game (clock stopped) keeps its face until the next game.
+			if (tmeTime.Enabled) btnSmilie.Image=imgList.Images[bm_good];
 		}
 		public void onClick(object sender, MouseEventArgs e)
 		{

@@ -127,9 +127,13 @@ namespace grdDemo.Tests
 
 			Ui.Click(grid, new Point(10 * 16 + 8, 7 * 16 + 8));
 			Assert.False(Ui.Get<Timer>(frm, "tmeTime").Enabled);
+			Assert.Equal(((Bitmap)images.Images[10]).GetPixel(1, 1), ((Bitmap)Ui.Get<Button>(frm, "btnSmilie").Image).GetPixel(1, 1));
 			Color mine = ((Bitmap)images.Images[3]).GetPixel(1, 1);
 			Assert.Equal(mine, ((Bitmap)grid[10, 0].Image).GetPixel(1, 1));
 			Assert.Equal(mine, ((Bitmap)grid[10, 15].Image).GetPixel(1, 1));
+			Ui.Get<Button>(frm, "btnSmilie").PerformClick();
+			Assert.True(Ui.Get<Timer>(frm, "tmeTime").Enabled);
+			Assert.Equal(new[] { "0", "64", "c" }, new[] { Ui.Get<Label>(frm, "labTime").Text, mines.Text, ((string)grid[0, 0].Tag).Substring(0, 1) });
 			frm.Dispose();
 		}
 
