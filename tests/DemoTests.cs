@@ -133,7 +133,9 @@ namespace grdDemo.Tests
 			Assert.Equal(mine, ((Bitmap)grid[10, 15].Image).GetPixel(1, 1));
 			Ui.Get<Button>(frm, "btnSmilie").PerformClick();
 			Assert.True(Ui.Get<Timer>(frm, "tmeTime").Enabled);
-			Assert.Equal(new[] { "0", "64", "c" }, new[] { Ui.Get<Label>(frm, "labTime").Text, mines.Text, ((string)grid[0, 0].Tag).Substring(0, 1) });
+			Assert.Equal(new[] { "0", "64" }, new[] { Ui.Get<Label>(frm, "labTime").Text, mines.Text });
+			Assert.Equal(64, Enumerable.Range(0, 24 * 16).Count(i => (string)grid[i % 24, i / 24].Tag == "m"));
+			Assert.Equal(24 * 16 - 64, Enumerable.Range(0, 24 * 16).Count(i => (string)grid[i % 24, i / 24].Tag == "c"));
 			frm.Dispose();
 		}
 
