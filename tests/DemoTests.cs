@@ -194,9 +194,7 @@ namespace grdDemo.Tests
 		[Fact]
 		public void AddressesAreSavedAndLoadedBack()
 		{
-			string old = Environment.CurrentDirectory;
-			Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "grdAdr" + Guid.NewGuid().ToString("N").Substring(0, 8))).FullName;
-			try
+			Ui.InNewFolder(() =>
 			{
 				frmAdr frm = Ui.Open<frmAdr>();
 				Enter(frm, "Anna", "Berg");
@@ -212,20 +210,13 @@ namespace grdDemo.Tests
 				Assert.Equal("rowLast", grid.Rows[3].Name);
 				Assert.Equal("Anna", Ui.Get<TextBox>(again, "txtVorname").Text);
 				again.Dispose();
-			}
-			finally
-			{
-				Directory.Delete(Environment.CurrentDirectory, true);
-				Environment.CurrentDirectory = old;
-			}
+			});
 		}
 
 		[Fact]
 		public void AFileWithATypeTheBinderRefusesLoadsNoAddress()
 		{
-			string old = Environment.CurrentDirectory;
-			Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "grdAdr" + Guid.NewGuid().ToString("N").Substring(0, 8))).FullName;
-			try
+			Ui.InNewFolder(() =>
 			{
 				using (FileStream fs = new FileStream("tblAdr.dat", FileMode.Create))
 				{
@@ -236,12 +227,7 @@ namespace grdDemo.Tests
 				Grid grid = Ui.Get<Grid>(frm, "grdList");
 				Assert.DoesNotContain(grid.Rows.Cast<GridRow>(), r => r.Tag != null);
 				frm.Dispose();
-			}
-			finally
-			{
-				Directory.Delete(Environment.CurrentDirectory, true);
-				Environment.CurrentDirectory = old;
-			}
+			});
 		}
 
 		/// <summary>Types a first and last name and leaves the first name field.</summary>

@@ -125,9 +125,7 @@ namespace grdDemo.Tests
 		[Fact]
 		public void AddressListKeepsItsEmptyRowLast()
 		{
-			string old = Environment.CurrentDirectory;
-			Environment.CurrentDirectory = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "grdAdr" + Guid.NewGuid().ToString("N").Substring(0, 8))).FullName;
-			try
+			Ui.InNewFolder(() =>
 			{
 				frmAdr frm = Ui.Open<frmAdr>();
 				Grid grid = Ui.Get<Grid>(frm, "grdList");
@@ -150,12 +148,7 @@ namespace grdDemo.Tests
 				Assert.NotSame(grid.Rows[1].Tag, grid.Rows[3].Tag);
 				Assert.Equal("rowLast", grid.Rows[4].Name);
 				frm.Dispose();
-			}
-			finally
-			{
-				System.IO.Directory.Delete(Environment.CurrentDirectory, true);
-				Environment.CurrentDirectory = old;
-			}
+			});
 		}
 
 		[Fact]

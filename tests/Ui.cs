@@ -37,6 +37,22 @@ namespace grdDemo.Tests
 			return frm;
 		}
 
+		/// <summary>Runs the body with a new, empty working folder, as frmAdr keeps tblAdr.dat there.</summary>
+		public static void InNewFolder(Action body)
+		{
+			string old = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "grdTest" + Guid.NewGuid().ToString("N"))).FullName;
+			try
+			{
+				body();
+			}
+			finally
+			{
+				System.IO.Directory.Delete(Environment.CurrentDirectory, true);
+				Environment.CurrentDirectory = old;
+			}
+		}
+
 		/// <summary>A point of the grid where HitTest tells the given kind, column and row.</summary>
 		public static Point Find(Grid grid, eHitTestType type, int col, int row)
 		{
