@@ -220,8 +220,9 @@ namespace grdDemo.Tests
 			{
 				using (FileStream fs = new FileStream("tblAdr.dat", FileMode.Create))
 				{
-					new BinaryFormatter().Serialize(fs, 1);
-					new BinaryFormatter().Serialize(fs, new Version(1, 2));
+					// the count as a boxed enum of an assembly the binder refuses: unchecked it reads as 1
+					new BinaryFormatter().Serialize(fs, DockStyle.Top);
+					new BinaryFormatter().Serialize(fs, new clsAdr { Vorname = "Anna" });
 				}
 				frmAdr frm = Ui.Open<frmAdr>();
 				Grid grid = Ui.Get<Grid>(frm, "grdList");
