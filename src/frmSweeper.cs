@@ -115,7 +115,7 @@ namespace grdDemo.frm
 			Bitmap mine=new Bitmap(imgList.Images[bm_mine]);
 			int xPos=(e.X/16);
 			int yPos=(e.Y/16);
-			if (IsFieldMine(xPos, yPos))
+			if (IsFieldMine(xPos, yPos) && !IsFieldDefused(xPos, yPos))
 			{
 				tmeTime.Stop();
 				btnSmilie.Image=imgList.Images[bm_bad];

@@ -124,6 +124,11 @@ namespace grdDemo.Tests
 			Ui.Click(grid, new Point(20 * 16 + 8, 3 * 16 + 8), MouseButtons.Right);
 			Assert.Equal("c", grid[20, 3].Tag);
 			Assert.Equal("64", mines.Text);
+			// a flagged mine does not go off when clicked
+			Ui.Click(grid, new Point(10 * 16 + 8, 3 * 16 + 8), MouseButtons.Right);
+			Ui.Click(grid, new Point(10 * 16 + 8, 3 * 16 + 8));
+			Assert.True(Ui.Get<Timer>(frm, "tmeTime").Enabled);
+			Assert.Equal("md", grid[10, 3].Tag);
 
 			Ui.Click(grid, new Point(10 * 16 + 8, 7 * 16 + 8));
 			Assert.False(Ui.Get<Timer>(frm, "tmeTime").Enabled);
