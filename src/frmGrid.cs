@@ -196,7 +196,7 @@ namespace grdDemo.frm
 					{
 						// Expanding a year column inserts child columns to its right and fills
 						// them for region rows 2 to 5.
-						grid.Cols[e.Column].Outline.AddChilds(5);
+						grid.Cols[e.Column].Outline.AddChilds(4);
 						for (int i=0;i<4;i++)
 							for (int j=2;j<6;j++)
 								grid[i+e.Column+1, j].Value=rand.Next(10000);
@@ -206,7 +206,7 @@ namespace grdDemo.frm
 
 		private void richTextBox1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			System.Diagnostics.Debugger.Break();			
+			if (System.Diagnostics.Debugger.IsAttached) System.Diagnostics.Debugger.Break();			
 		}
 	}
 }
