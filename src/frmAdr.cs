@@ -597,10 +597,11 @@ namespace grdDemo.frm
             // Deserialization accepts only types from clsAdr's assembly and a few core value
             // types. Any other type in the file throws, and the load stops.
             binFormat.Binder = new clsAdrBinder();
+            FileStream                   fStream   = null;
             try {
                 int                      Count;  
-                FileStream               fStream   = new FileStream(File, 
-                                                         FileMode.Open);
+                fStream   = new FileStream(File, 
+                                           FileMode.Open);
                 // File layout: one int count, then that many clsAdr objects. This order has to
                 // stay the same as in btnSave_Click.
                 Count = (int)binFormat.Deserialize(fStream);
@@ -614,7 +615,15 @@ namespace grdDemo.frm
                 // The list counts as unchanged only after a load that reads through to the end.
                 vChanged = false;
             }
-            catch {}
+            catch {
+                // A load that breaks off closes the file and drops the rows it could not fill,
+                // so a later save counts only the addresses it writes.
+                if(fStream != null)
+                    fStream.Close();
+                for(int i = grdList.Rows.Count - 2;i >= grdList.FixedRowCount;i--)
+                    if(grdList.Rows[i].Tag == null)
+                        grdList.Rows.RemoveAt(i);
+            }
         }
         private void btnSave_Click(object sender, System.EventArgs e)
         {

@@ -236,6 +236,29 @@ namespace grdDemo.Tests
 			});
 		}
 
+		[Fact]
+		public void AFileThatBreaksOffKeepsTheAddressesBeforeTheBreak()
+		{
+			Ui.InNewFolder(() =>
+			{
+				using (FileStream fs = new FileStream("tblAdr.dat", FileMode.Create))
+				{
+					// the count promises two addresses, but the file ends after the first
+					new BinaryFormatter().Serialize(fs, 2);
+					new BinaryFormatter().Serialize(fs, new clsAdr { Vorname = "Anna" });
+				}
+				frmAdr frm = Ui.Open<frmAdr>();
+				Ui.Call(frm, "btnSave_Click", null, EventArgs.Empty);
+				frm.Dispose();
+
+				frmAdr again = Ui.Open<frmAdr>();
+				Grid grid = Ui.Get<Grid>(again, "grdList");
+				Assert.Equal(3, grid.Rows.Count);
+				Assert.Equal("Anna", grid["colVorname", 1].Value);
+				again.Dispose();
+			});
+		}
+
 		/// <summary>Types a first and last name and leaves the first name field.</summary>
 		internal static void Enter(frmAdr frm, string first, string last)
 		{
