@@ -258,12 +258,12 @@ namespace grdDemo.frm
 		/// </summary>
 		public bool HasDir(DirectoryInfo dir)
 		{			
-			int count=dir.GetDirectories().Length;					
+			int count=ReadDirectory(dir).Length;					
 			return (count>0);
 		}
 		
 		/// <summary>
-		/// Returns subfolders ordered by name, or null if the folder cannot be read.
+		/// Returns subfolders ordered by name, or none if the folder cannot be read.
 		/// </summary>
 		public FileSystemInfo[] ReadDirectory(DirectoryInfo dir)
 		{
@@ -280,7 +280,7 @@ namespace grdDemo.frm
 			}
 			catch
 			{
-				return null;
+				return new FileSystemInfo[0];
 			}
 		}	
 
@@ -390,7 +390,8 @@ namespace grdDemo.frm
 				if (row.Tag.GetType()==typeof(DirectoryInfo)) 
 				{
 					string DirName=(string)grdFile.Cells["colName",row.Row].Value;
-					row=grdDir.Cols["colDir"].Search(DirName.Trim(), row.Row);
+					// The listed folder is the selected row of the tree, and its subfolders follow it.
+					row=grdDir.Cols["colDir"].Search(DirName.Trim(), grdDir.Selection.Rows[0].Row);
 					if (row!=null) 
 					{
 						grdDir.Selection.Clear();
@@ -412,11 +413,18 @@ namespace grdDemo.frm
 						}
 
 						//nun die Dateinen zeigen
-						fi=ReadFiles(dir);
-						grdFile.AddRows(fi.Length);
-						foreach (FileInfo fii in fi)
+						// ReadFiles lets read errors through: a folder that cannot be read shows no files.
+						try
 						{
-							DisplayFile(fii, i++);
+							fi=ReadFiles(dir);
+							grdFile.AddRows(fi.Length);
+							foreach (FileInfo fii in fi)
+							{
+								DisplayFile(fii, i++);
+							}
+						}
+						catch
+						{
 						}
 					}
 				}

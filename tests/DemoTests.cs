@@ -171,6 +171,23 @@ namespace grdDemo.Tests
 				Assert.Equal(new object[] { "      b", "1 kb", null }, new[] { files["colName", 3].Value, files["colSize", 3].Value, files["colType", 3].Value });
 				row.Outline.OpenChild();
 				Assert.Equal("sub", row.Outline.FirstChild.Outline.FullPath(0, "/").Substring(dir.Length + 1));
+
+				// a double click on a folder of the list opens that folder, not one of the same name
+				// higher up the tree; one that is gone by then lists nothing and opens empty
+				string top = dir.Split('/')[1], inner = Path.Combine(dir, "sub", top);
+				GridRow sub = row.Outline.FirstChild;
+				Directory.CreateDirectory(inner);
+				sub.Outline.OpenChild();
+				sub.Selected = true;
+				Ui.Call(frm, "grdDir_SelectionEnd", tree, new SelectionEndEventArgs(0, sub.Row));
+				Directory.Delete(inner);
+				Point p = Ui.Find(files, eHitTestType.Cell, 0, 1);
+				Ui.Call(files, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, p.X, p.Y, 0));
+				GridRow gone = tree.Selection.Rows[0];
+				Assert.Equal(inner, gone.Outline.FullPath(0, "/"));
+				Assert.Equal(1, files.Rows.Count);
+				gone.Outline.OpenChild();
+				Assert.Null(gone.Outline.FirstChild);
 				frm.Dispose();
 			}
 			finally
