@@ -735,6 +735,7 @@ namespace grdDemo.frm
             if(grdList.Selection.Rows.Count > 0 && grdList.Selection.Rows[0].Name != "rowLast")
                 grdList.Rows.Remove(grdList.Selection.Rows[0]);
             // After a delete the selection returns to the first row after the fixed rows.
+            grdList.Selection.Clear();
             grdList.Rows[grdList.FixedRowCount].Selected = true;
             vChanged = true;
         } // mnuDelete_Click

@@ -231,6 +231,11 @@ namespace grdDemo.Tests
 				Assert.Equal(new object[] { "Anna", "Berg", "Carl", "Dorn" }, new[] { grid["colVorname", 1].Value, grid["colNachname", 1].Value, grid["colVorname", 2].Value, grid["colNachname", 2].Value });
 				Assert.Equal("rowLast", grid.Rows[3].Name);
 				Assert.Equal("Anna", Ui.Get<TextBox>(again, "txtVorname").Text);
+				// a delete on the empty last row keeps it and selects the first address alone
+				grid.Selection.Clear();
+				grid.Rows["rowLast"].Selected = true;
+				Ui.Call(again, "mnuDelete_Click", null, EventArgs.Empty);
+				Assert.Equal(new[] { grid.Rows[1] }, grid.Selection.Rows);
 				again.Dispose();
 			});
 		}
