@@ -54,8 +54,6 @@ namespace grdDemo.frm{
 			GridRow row;
 			Random Rnd = new Random();
 			int cnt, col;
-			byte[] bB = new byte[16];
-			Font font = grid.Font;
 			DateTime date = new DateTime( DateTime.Today.Year, 1, 1 );
 			int rgb;
 			int j;
