@@ -301,7 +301,6 @@ namespace grdDemo.frm
 				// The index is bounded by cmb.Items.Count, which holds the same 8 names as stxt.
 				// The value is therefore always one of the combo box items.
 				grid["colComboBox",y].Value = stxt[rnd.Next(cmb.Items.Count)];
-				int i = rnd.Next(lbx.Items.Count);
 				// Index 0 of sanimals can be picked, so some rows show the "[ReadOnly]" entry.
 				grid["colListBox",y].Value = sanimals[rnd.Next(lbx.Items.Count)];
 				grid["colDateTime",y].Value = System.DateTime.Today + System.TimeSpan.FromDays(rnd.Next(366));
