@@ -22,7 +22,7 @@ namespace grdDemo.frm
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 
-		private int vDff=6;							// Schwierigkeitsgrad
+		private int vDifficulty=6;					// Schwierigkeitsgrad
 		private int vRowCount=16;				// 16
 		private int vColCount=24;
 		private int vMineCount=0;
@@ -54,7 +54,7 @@ namespace grdDemo.frm
 		{
 			this.Size=new Size(vColCount*16+20,vRowCount*16+60);
 			// With 24 columns, 16 rows and difficulty 6 this gives 384/6 = 64 mines.
-			vMineCount=(vColCount*vRowCount)/vDff;
+			vMineCount=(vColCount*vRowCount)/vDifficulty;
 			grid.AddCols(vColCount);
 			grid.AddRows(vRowCount);
 
