@@ -686,7 +686,7 @@ namespace grdDemo.frm
             }
         }
         private void mnuListe_Popup(object sender, System.EventArgs e)
-        { // mnuList_Popup
+        { // mnuListe_Popup
             bool bIsEmpty = false;
             mnuCopy.Enabled = mnuCut.Enabled = mnuEdit.Enabled = 
                 mnuDelete.Enabled = (!bIsEmpty);
@@ -694,7 +694,7 @@ namespace grdDemo.frm
             mnuPaste.Enabled = 
                 Clipboard.GetDataObject()?.GetDataPresent(typeof(clsAdr)) == true;
 
-        } // mnuList_Popup
+        } // mnuListe_Popup
         // ---------------------------------------------
         private void mnuCut_Click(object sender, System.EventArgs e)
         { // mnuCut_Click
